@@ -1,0 +1,299 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SensorServices.Rfid.Runtime;
+using Microsoft.SensorServices.Rfid.Management;
+using Microsoft.SensorServices.Rfid.Dspi;
+
+namespace Fennoro.BizTalk.RFID.REST.Resources
+{
+    /// <summary>
+    /// Builds the lists the service exposes by querying the RFID server on the local host through
+    /// three management proxies. Each property read queries the server again; nothing is cached
+    /// here.
+    /// </summary>
+    public class BTSContext
+    {
+        private ProcessManagerProxy rfProcessProxy;
+        private DeviceManagerProxy rfDeviceProxy;
+        private ProviderManagerProxy rfDeviceProviderProxy;
+
+        /// <summary>
+        /// Shared instance that DeviceGroups uses to load its sub-groups and devices on first
+        /// access.
+        /// </summary>
+        public static BTSContext Current = new BTSContext();
+
+        private static string host = "localhost";
+        public BTSContext()
+        {
+            rfProcessProxy = new ProcessManagerProxy(host);
+            rfDeviceProxy = new DeviceManagerProxy(host);
+            rfDeviceProviderProxy = new ProviderManagerProxy(host);
+        }
+
+        /// <summary>
+        /// Pairs each process name with its execution state. Status entries are matched by name, so
+        /// the status array may come back in any order. Each name scans the whole array, so 20
+        /// processes take 400 comparisons. A null name array gives an empty list.
+        /// </summary>
+        public List<RFProcess> RFIDProcess
+        {
+            get
+            {
+                List<RFProcess> RFInterface = new List<RFProcess>();
+
+                string[] rfProcessList = rfProcessProxy.GetAllProcesses();
+                string currStatus = "";
+                if (rfProcessList != null)
+                {
+                    RfidProcessStatus[] rfProcessStatusList = rfProcessProxy.GetProcessStatus(rfProcessList);
+                    foreach (string proName in rfProcessList)
+                    {
+                        foreach (RfidProcessStatus rfProStatus in rfProcessStatusList)
+                        {
+                            // If several status entries share a name, the last one wins.
+                            if (rfProStatus.Name == proName)
+                                currStatus = rfProStatus.ExecutionState.ToString();
+                        }
+                        RFInterface.Add(new RFProcess(proName, currStatus));
+                    }
+
+                }
+                return RFInterface;
+            }
+        }
+
+        /// <summary>
+        /// Same result as RFIDProcess, read through this context's own proxy.
+        /// </summary>
+        public List<RFProcess> GetRFProcess(ProcessManagerProxy btsrfProcess)
+        {
+            List<RFProcess> RFInterface = new List<RFProcess>();
+
+            string[] rfProcessList = rfProcessProxy.GetAllProcesses();
+            string currStatus = "";
+            if (rfProcessList != null)
+            {
+                RfidProcessStatus[] rfProcessStatusList = rfProcessProxy.GetProcessStatus(rfProcessList);
+                foreach (string proName in rfProcessList)
+                {
+                    foreach (RfidProcessStatus rfProStatus in rfProcessStatusList)
+                    {
+                        if (rfProStatus.Name == proName)
+                            currStatus = rfProStatus.ExecutionState.ToString();
+                    }
+                    RFInterface.Add(new RFProcess(proName, currStatus));
+                }
+
+            }
+            return RFInterface;
+        }
+        /// <summary>
+        /// Device list with each device's connection state, matched by name as for processes.
+        /// </summary>
+        public List<Devices> RFIDDevices
+        {
+            get
+            {
+                List<Devices> RFDevices = new List<Devices>();
+
+                var dds = rfDeviceProxy.GetAllDevices();
+                // Only the names are kept, because the status call takes names.
+                var ddsNames = from d in dds select d.Name;
+                string[] Devices = ddsNames.ToArray<string>();
+
+                string currStatus = "";
+                if (dds != null)
+                {
+                    // One status call covers all devices, rather than one call per device.
+                    DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
+                    foreach (string myDevNames in Devices)
+                    {
+                        foreach (DeviceStatus myDevStatus in deviceStatusList)
+                        {
+                            if (myDevStatus.Name == myDevNames)
+                                currStatus = myDevStatus.ConnectionState.ToString();
+                        }
+                        RFDevices.Add(new Devices(myDevNames, currStatus));
+                    }
+
+                }
+                return RFDevices;
+            }
+        }
+
+        public List<Devices> GetRFDevices(DeviceManagerProxy btsrfDevices)
+        {
+            List<Devices> RFDevices = new List<Devices>();
+
+            var dds = rfDeviceProxy.GetAllDevices();
+            var ddsNames = from d in dds select d.Name;
+            string[] Devices = ddsNames.ToArray<string>();
+
+            string currStatus = "";
+            if (dds != null)
+            {
+                DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
+                foreach (string myDevNames in Devices)
+                {
+                    foreach (DeviceStatus myDevStatus in deviceStatusList)
+                    {
+                        if (myDevStatus.Name == myDevNames)
+                            currStatus = myDevStatus.ConnectionState.ToString();
+                    }
+                    RFDevices.Add(new Devices(myDevNames, currStatus));
+                }
+
+            }
+            return RFDevices;
+        }
+
+        /// <summary>
+        /// Devices under the named group, each with its connection state. A null name array from
+        /// the server gives an empty list.
+        /// </summary>
+        public List<Devices> GetAllSubDevices(string btsrfGrpName)
+        {
+            List<Devices> SubDevices = new List<Devices>();
+
+            
+            string[] myDeviceList = rfDeviceProxy.GetAllSubDevices(btsrfGrpName);
+
+            string currStatus = "";
+            if (myDeviceList != null)
+            {
+                DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(myDeviceList);
+                foreach (string myDevNames in myDeviceList)
+                {
+                    foreach (DeviceStatus myDevStatus in deviceStatusList)
+                    {
+                        if (myDevStatus.Name == myDevNames)
+                            currStatus = myDevStatus.ConnectionState.ToString();
+                    }
+                    SubDevices.Add(new Devices(myDevNames, currStatus));
+                }
+
+            }
+            return SubDevices;
+        }
+        public List<DeviceGroups> RFIDDeviceGroups
+        {
+            get
+            {
+                List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+
+                // The top-level list starts from the group named RootDeviceGroup. Groups below
+                // that are reached through each entry's DeviceSubGroups.
+                Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups("RootDeviceGroup");
+
+                if (myDeviceGroupList != null)
+                {
+                    foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                    {
+                        // The group name is also its ID, so group names must be unique for entries
+                        // to be told apart.
+                        RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                    }
+                }
+                return RFDeviceGroup;
+            }
+        }
+
+        /// <summary>
+        /// Same result as RFIDDeviceGroups, read through this context's own proxy.
+        /// </summary>
+        public List<DeviceGroups> GetRFDeviceGroups(DeviceManagerProxy btsrfDevices)
+        {
+            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+
+            Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups("RootDeviceGroup");
+
+            if (myDeviceGroupList != null)
+            {
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                {
+                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                }
+            }
+            return RFDeviceGroup;
+        }
+
+        /// <summary>
+        /// This overload also lists under RootDeviceGroup. The string overload is the one that
+        /// takes a parent group name.
+        /// </summary>
+        public List<DeviceGroups> GetRFDeviceSubGroups(DeviceManagerProxy btsrfDevices)
+        {
+            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+
+            Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups("RootDeviceGroup");
+
+            if (myDeviceGroupList != null)
+            {
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                {
+                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                }
+            }
+            return RFDeviceGroup;
+        }
+        /// <summary>
+        /// Groups under the given group. DeviceGroups calls this on first access to its sub-groups.
+        /// </summary>
+        public List<DeviceGroups> GetRFDeviceSubGroups(string btsrfDevicesGrp)
+        {
+            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+
+            Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups(btsrfDevicesGrp);
+
+            if (myDeviceGroupList != null)
+            {
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                {
+                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                }
+            }
+            return RFDeviceGroup;
+        }
+        /// <summary>
+        /// One entry per loaded provider. The dictionary key becomes the name and the provider's
+        /// own Id becomes the ID. Dictionary order is not guaranteed, so the list order may vary.
+        /// </summary>
+        public List<DeviceProviders> RFIDDeviceProviders
+        {
+            get
+            {
+                List<DeviceProviders> RFDeviceProvider = new List<DeviceProviders>();
+
+                Dictionary<string, ProviderInformation> myProviderList = rfDeviceProviderProxy.ListLoadedProviders();
+
+                if (myProviderList != null)
+                {
+                    foreach (KeyValuePair<string, ProviderInformation> myProviders in myProviderList)
+                    {
+                        RFDeviceProvider.Add(new DeviceProviders(myProviders.Key,myProviders.Value.Description, myProviders.Value.Version,myProviders.Value.Id));
+                    }
+                }
+                return RFDeviceProvider;
+            }
+        }
+
+        public List<DeviceProviders> GetRFDeviceProviders(ProviderManagerProxy btsrfDevices)
+        {
+            List<DeviceProviders> RFDeviceProvider = new List<DeviceProviders>();
+
+            Dictionary<string, ProviderInformation> myProviderList = rfDeviceProviderProxy.ListLoadedProviders();
+
+            if (myProviderList != null)
+            {
+                foreach (KeyValuePair<string, ProviderInformation> myProviders in myProviderList)
+                {
+                    RFDeviceProvider.Add(new DeviceProviders(myProviders.Key, myProviders.Value.Description, myProviders.Value.Version, myProviders.Value.Id));
+                }
+            }
+            return RFDeviceProvider;
+        }
+    }
+}
