@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Installs Mono when missing, builds the solution and runs every test.
+# Installs Mono when missing, builds the solution, starts the REST data services host and runs
+# every test against it; exits with the tests' status.
 set -u
 cd "$(dirname "$0")"
 
@@ -12,4 +13,12 @@ if [ -n "$missing" ]; then
 fi
 
 dotnet build EnterpriseApplications.slnx || exit 1
+
+mono 006_FennoroDataServices/bin/Debug/net48/FennoroDataServices.exe &
+host=$!
+trap 'kill $host' EXIT
+for attempt in $(seq 30); do
+    curl -s -o /dev/null http://localhost/BTSRFIDDataServices/BTSRFIDManagementService.svc/ && break
+    sleep 1
+done
 dotnet test EnterpriseApplications.slnx --no-build
