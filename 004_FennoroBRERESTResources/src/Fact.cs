@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using Microsoft.RuleEngine;
 using Fennoro.BRE.REST.Resources.Util;
+using Fennoro.BizTalk.RFID.REST.Resources;
 
 namespace Fennoro.BRE.REST.Resources
 {

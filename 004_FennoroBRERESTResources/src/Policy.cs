@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.RuleEngine;
 using Fennoro.BRE.REST.Resources.Util;
+using Fennoro.BizTalk.RFID.REST.Resources;
 
 namespace Fennoro.BRE.REST.Resources
 {

@@ -12,6 +12,7 @@ namespace Fennoro.DataServices
         static void Main(string[] args)
         {
             Host(typeof(BTSRFIDManagementService), "http://localhost/BTSRFIDDataServices/BTSRFIDManagementService.svc/");
+            Host(typeof(BREManagementService), "http://localhost/BREDataServices/BREManagementService.svc/");
             Thread.Sleep(Timeout.Infinite);
         }
 
