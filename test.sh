@@ -6,7 +6,7 @@ cd "$(dirname "$0")"
 
 missing=""
 for package in mono-devel libmono-system-data-services-client4.0-cil libmono-system-servicemodel-web4.0-cil; do
-    dpkg -s "$package" >/dev/null 2>&1 || missing="$missing $package"
+    [ "$(dpkg-query -W -f='${Status}' "$package" 2>/dev/null)" = "install ok installed" ] || missing="$missing $package"
 done
 if [ -n "$missing" ]; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $missing >/dev/null || exit 1
