@@ -49,11 +49,7 @@ namespace Microsoft.RuleEngine
                         Value = (string)c.Attribute("Value"),
                         VocabularyLink = new VocabularyLink { VocabularyId = (string)Definition(c).Parent.Attribute("Id"), DefinitionId = (string)c.Attribute("Definition") }
                     }).ToList(),
-                    Actions = r.Elements("Action").Select(a => new UserFunction
-                    {
-                        Binding = new XmlDocumentMemberBinding { MemberName = Field(a).Selector.Substring(Field(a).Selector.LastIndexOf('/') + 1), Binding = Field(a) },
-                        Argument = (string)a.Attribute("Value")
-                    }).ToList()
+                    Actions = r.Elements("Action").Select(a => Action(a)).ToList()
                 }).ToList()
             };
         }
@@ -61,6 +57,19 @@ namespace Microsoft.RuleEngine
         public VocabularyInfo GetVocabulary(string vocabularyId)
         {
             return new VocabularyInfo(store.Elements("Vocabulary").Single(v => (string)v.Attribute("Id") == vocabularyId));
+        }
+
+        /// <summary>
+        /// Sets its field, which it names by the field's last XPath step, to its value.
+        /// </summary>
+        private UserFunction Action(XElement action)
+        {
+            XmlDocumentFieldBinding field = Field(action);
+            return new UserFunction
+            {
+                Binding = new XmlDocumentMemberBinding { MemberName = field.Selector.Substring(field.Selector.LastIndexOf('/') + 1), Binding = field },
+                Argument = (string)action.Attribute("Value")
+            };
         }
 
         private XElement Definition(XElement conditionOrAction)
