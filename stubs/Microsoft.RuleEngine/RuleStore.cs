@@ -42,13 +42,7 @@ namespace Microsoft.RuleEngine
                     Name = (string)r.Attribute("Name"),
                     Priority = (int)r.Attribute("Priority"),
                     Active = (bool)r.Attribute("Active"),
-                    Conditions = r.Elements("Condition").Select(c => new LogicalExpression
-                    {
-                        Binding = Field(c),
-                        Operator = (ComparisonOperator)Enum.Parse(typeof(ComparisonOperator), (string)c.Attribute("Operator")),
-                        Value = (string)c.Attribute("Value"),
-                        VocabularyLink = new VocabularyLink { VocabularyId = (string)Definition(c).Parent.Attribute("Id"), DefinitionId = (string)c.Attribute("Definition") }
-                    }).ToList(),
+                    Conditions = r.Elements("Condition").Select(c => Condition(c)).ToList(),
                     Actions = r.Elements("Action").Select(a => Action(a)).ToList()
                 }).ToList()
             };
@@ -60,11 +54,26 @@ namespace Microsoft.RuleEngine
         }
 
         /// <summary>
+        /// Compares its field with its value, linked to the field's vocabulary definition.
+        /// </summary>
+        private LogicalExpression Condition(XElement condition)
+        {
+            XElement definition = Definition(condition);
+            return new LogicalExpression
+            {
+                Binding = Field(definition),
+                Operator = (ComparisonOperator)Enum.Parse(typeof(ComparisonOperator), (string)condition.Attribute("Operator")),
+                Value = (string)condition.Attribute("Value"),
+                VocabularyLink = new VocabularyLink { VocabularyId = (string)definition.Parent.Attribute("Id"), DefinitionId = (string)definition.Attribute("Id") }
+            };
+        }
+
+        /// <summary>
         /// Sets its field, which it names by the field's last XPath step, to its value.
         /// </summary>
         private UserFunction Action(XElement action)
         {
-            XmlDocumentFieldBinding field = Field(action);
+            XmlDocumentFieldBinding field = Field(Definition(action));
             return new UserFunction
             {
                 Binding = new XmlDocumentMemberBinding { MemberName = field.Selector.Substring(field.Selector.LastIndexOf('/') + 1), Binding = field },
@@ -77,9 +86,8 @@ namespace Microsoft.RuleEngine
             return store.Elements("Vocabulary").Elements("Definition").Single(d => (string)d.Attribute("Id") == (string)conditionOrAction.Attribute("Definition"));
         }
 
-        private XmlDocumentFieldBinding Field(XElement conditionOrAction)
+        private static XmlDocumentFieldBinding Field(XElement definition)
         {
-            XElement definition = Definition(conditionOrAction);
             return new XmlDocumentFieldBinding
             {
                 DisplayName = (string)definition.Attribute("Name"),
