@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using Fennoro.BRE.REST.Resources;
@@ -71,6 +72,15 @@ namespace Fennoro.Tests
             // Both active rules hold: the lower priority hold fires after the approval.
             Assert.AreEqual("OnHold", StatusAfter("250", "New"));
             Assert.AreEqual("New", StatusAfter("5000", "Regular"));
+        }
+
+        [TestMethod]
+        public void FactsExecutedAtTheSameTimeAllSaveTheirResult()
+        {
+            object[] results = new object[16];
+            Parallel.For(0, results.Length, i => results[i] = Execute("OrderApproval", "<Order><Total>250</Total><Status>New</Status></Order>"));
+            foreach (object result in results)
+                Assert.IsInstanceOfType(result, typeof(Microsoft.RuleEngine.TypedXmlDocument), result.ToString());
         }
 
         [TestMethod]

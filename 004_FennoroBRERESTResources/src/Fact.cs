@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Xml;
 using Microsoft.RuleEngine;
 using Fennoro.BRE.REST.Resources.Util;
@@ -13,6 +14,8 @@ namespace Fennoro.BRE.REST.Resources
 
         private String factInstance;
         private String factType;
+
+        private static readonly object resultFileLock = new object();
 
         
         #region Properties
@@ -87,17 +90,23 @@ namespace Fennoro.BRE.REST.Resources
                 // Create typed document
                 TypedXmlDocument tdoc = new TypedXmlDocument(xmlFactItem.FactType, factInstance);
 
-                // Create policy type
-                Microsoft.RuleEngine.Policy p = new Microsoft.RuleEngine.Policy(xmlFactItem.ID);
-             
-                
-                 // Execute changes tdoc in place, so the result is read back from tdoc afterwards.
-                 p.Execute(tdoc);                   // Pass Fact to Policy Object
+                // Create policy type; disposing it releases the engine's resources, also when Execute throws.
+                using (Microsoft.RuleEngine.Policy p = new Microsoft.RuleEngine.Policy(xmlFactItem.ID))
+                {
+                    // Execute changes tdoc in place, so the result is read back from tdoc afterwards.
+                    p.Execute(tdoc);                   // Pass Fact to Policy Object
+                }
 
                 String result = tdoc.Document.InnerXml;  // Get XML result from operation  
                 factInstance.LoadXml(result);
-                // Writes to one fixed path, so each call overwrites the previous result.
-                factInstance.Save(@"C:\BRETest\Result.xml");
+                // Writes to one fixed path, so each call overwrites the previous result. Its folder is
+                // made when missing, and concurrent updates take turns to write the file.
+                FileInfo resultFile = new FileInfo(@"C:\BRETest\Result.xml");
+                lock (resultFileLock)
+                {
+                    resultFile.Directory.Create();
+                    factInstance.Save(resultFile.FullName);
+                }
                 return tdoc;
             }
 

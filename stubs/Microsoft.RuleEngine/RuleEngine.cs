@@ -10,7 +10,7 @@ using System.Xml;
 
 namespace Microsoft.RuleEngine
 {
-    public class Policy
+    public class Policy : IDisposable
     {
         private readonly RuleSet ruleSet;
 
@@ -38,6 +38,13 @@ namespace Microsoft.RuleEngine
             foreach (Rule rule in agenda)
                 foreach (UserFunction action in rule.Actions)
                     action.Execute(document);
+        }
+
+        /// <summary>
+        /// The rule set is plain managed memory here, so there is no engine resource to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 
