@@ -45,12 +45,12 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
                 List<RFProcess> RFInterface = new List<RFProcess>();
 
                 string[] rfProcessList = rfProcessProxy.GetAllProcesses();
-                string currStatus = "";
                 if (rfProcessList != null)
                 {
                     RfidProcessStatus[] rfProcessStatusList = rfProcessProxy.GetProcessStatus(rfProcessList);
                     foreach (string proName in rfProcessList)
                     {
+                        string currStatus = "";
                         foreach (RfidProcessStatus rfProStatus in rfProcessStatusList)
                         {
                             // If several status entries share a name, the last one wins.
@@ -73,12 +73,12 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
             List<RFProcess> RFInterface = new List<RFProcess>();
 
             string[] rfProcessList = rfProcessProxy.GetAllProcesses();
-            string currStatus = "";
             if (rfProcessList != null)
             {
                 RfidProcessStatus[] rfProcessStatusList = rfProcessProxy.GetProcessStatus(rfProcessList);
                 foreach (string proName in rfProcessList)
                 {
+                    string currStatus = "";
                     foreach (RfidProcessStatus rfProStatus in rfProcessStatusList)
                     {
                         if (rfProStatus.Name == proName)
@@ -100,17 +100,18 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
                 List<Devices> RFDevices = new List<Devices>();
 
                 var dds = rfDeviceProxy.GetAllDevices();
-                // Only the names are kept, because the status call takes names.
-                var ddsNames = from d in dds select d.Name;
-                string[] Devices = ddsNames.ToArray<string>();
 
-                string currStatus = "";
                 if (dds != null)
                 {
+                    // Only the names are kept, because the status call takes names.
+                    var ddsNames = from d in dds select d.Name;
+                    string[] Devices = ddsNames.ToArray<string>();
+
                     // One status call covers all devices, rather than one call per device.
                     DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
                     foreach (string myDevNames in Devices)
                     {
+                        string currStatus = "";
                         foreach (DeviceStatus myDevStatus in deviceStatusList)
                         {
                             if (myDevStatus.Name == myDevNames)
@@ -129,15 +130,16 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
             List<Devices> RFDevices = new List<Devices>();
 
             var dds = rfDeviceProxy.GetAllDevices();
-            var ddsNames = from d in dds select d.Name;
-            string[] Devices = ddsNames.ToArray<string>();
 
-            string currStatus = "";
             if (dds != null)
             {
+                var ddsNames = from d in dds select d.Name;
+                string[] Devices = ddsNames.ToArray<string>();
+
                 DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
                 foreach (string myDevNames in Devices)
                 {
+                    string currStatus = "";
                     foreach (DeviceStatus myDevStatus in deviceStatusList)
                     {
                         if (myDevStatus.Name == myDevNames)
@@ -161,12 +163,12 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
             
             string[] myDeviceList = rfDeviceProxy.GetAllSubDevices(btsrfGrpName);
 
-            string currStatus = "";
             if (myDeviceList != null)
             {
                 DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(myDeviceList);
                 foreach (string myDevNames in myDeviceList)
                 {
+                    string currStatus = "";
                     foreach (DeviceStatus myDevStatus in deviceStatusList)
                     {
                         if (myDevStatus.Name == myDevNames)
