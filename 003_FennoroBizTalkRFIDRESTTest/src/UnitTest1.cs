@@ -98,6 +98,7 @@ namespace Fennoro.BizTalk.RFID.REST.Test
             var request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = "POST";
             var httpResponse = (HttpWebResponse)request.GetResponse();
+            httpResponse.Close();
         }
 
         [TestMethod]
@@ -119,6 +120,7 @@ namespace Fennoro.BizTalk.RFID.REST.Test
             var request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = "POST";
             var httpResponse = (HttpWebResponse)request.GetResponse();
+            httpResponse.Close();
         }
     }
 }
