@@ -14,7 +14,7 @@ fi
 
 dotnet build EnterpriseApplications.slnx || exit 1
 
-mono 006_FennoroDataServices/bin/Debug/net48/FennoroDataServices.exe &
+mono Fennoro.DataServices/bin/Debug/net48/FennoroDataServices.exe &
 host=$!
 trap 'kill $host' EXIT
 for attempt in $(seq 30); do

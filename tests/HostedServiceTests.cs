@@ -7,7 +7,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 namespace Fennoro.Tests
 {
     /// <summary>
-    /// Calls the services of the running 006 host.
+    /// Calls the services of the running Fennoro.DataServices host.
     /// </summary>
     [TestClass]
     public class HostedServiceTests
