@@ -42,7 +42,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         {
             get
             {
-                List<RFProcess> RFInterface = new List<RFProcess>();
+                List<RFProcess> RFProcesses = new List<RFProcess>();
 
                 string[] rfProcessList = rfProcessProxy.GetAllProcesses();
                 if (rfProcessList != null)
@@ -57,11 +57,11 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
                             if (rfProStatus.Name == proName)
                                 currStatus = rfProStatus.ExecutionState.ToString();
                         }
-                        RFInterface.Add(new RFProcess(proName, currStatus));
+                        RFProcesses.Add(new RFProcess(proName, currStatus));
                     }
 
                 }
-                return RFInterface;
+                return RFProcesses;
             }
         }
 
@@ -70,7 +70,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public List<RFProcess> GetRFProcess(ProcessManagerProxy btsrfProcess)
         {
-            List<RFProcess> RFInterface = new List<RFProcess>();
+            List<RFProcess> RFProcesses = new List<RFProcess>();
 
             string[] rfProcessList = rfProcessProxy.GetAllProcesses();
             if (rfProcessList != null)
@@ -84,11 +84,11 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
                         if (rfProStatus.Name == proName)
                             currStatus = rfProStatus.ExecutionState.ToString();
                     }
-                    RFInterface.Add(new RFProcess(proName, currStatus));
+                    RFProcesses.Add(new RFProcess(proName, currStatus));
                 }
 
             }
-            return RFInterface;
+            return RFProcesses;
         }
         /// <summary>
         /// Device list with each device's connection state, matched by name as for processes.
@@ -105,19 +105,19 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
                 {
                     // Only the names are kept, because the status call takes names.
                     var ddsNames = from d in dds select d.Name;
-                    string[] Devices = ddsNames.ToArray<string>();
+                    string[] deviceNames = ddsNames.ToArray<string>();
 
                     // One status call covers all devices, rather than one call per device.
-                    DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
-                    foreach (string myDevNames in Devices)
+                    DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(deviceNames);
+                    foreach (string myDevName in deviceNames)
                     {
                         string currStatus = "";
                         foreach (DeviceStatus myDevStatus in deviceStatusList)
                         {
-                            if (myDevStatus.Name == myDevNames)
+                            if (myDevStatus.Name == myDevName)
                                 currStatus = myDevStatus.ConnectionState.ToString();
                         }
-                        RFDevices.Add(new Devices(myDevNames, currStatus));
+                        RFDevices.Add(new Devices(myDevName, currStatus));
                     }
 
                 }
@@ -134,18 +134,18 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
             if (dds != null)
             {
                 var ddsNames = from d in dds select d.Name;
-                string[] Devices = ddsNames.ToArray<string>();
+                string[] deviceNames = ddsNames.ToArray<string>();
 
-                DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(Devices);
-                foreach (string myDevNames in Devices)
+                DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(deviceNames);
+                foreach (string myDevName in deviceNames)
                 {
                     string currStatus = "";
                     foreach (DeviceStatus myDevStatus in deviceStatusList)
                     {
-                        if (myDevStatus.Name == myDevNames)
+                        if (myDevStatus.Name == myDevName)
                             currStatus = myDevStatus.ConnectionState.ToString();
                     }
-                    RFDevices.Add(new Devices(myDevNames, currStatus));
+                    RFDevices.Add(new Devices(myDevName, currStatus));
                 }
 
             }
@@ -166,15 +166,15 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
             if (myDeviceList != null)
             {
                 DeviceStatus[] deviceStatusList = rfDeviceProxy.GetDeviceStatus(myDeviceList);
-                foreach (string myDevNames in myDeviceList)
+                foreach (string myDevName in myDeviceList)
                 {
                     string currStatus = "";
                     foreach (DeviceStatus myDevStatus in deviceStatusList)
                     {
-                        if (myDevStatus.Name == myDevNames)
+                        if (myDevStatus.Name == myDevName)
                             currStatus = myDevStatus.ConnectionState.ToString();
                     }
-                    SubDevices.Add(new Devices(myDevNames, currStatus));
+                    SubDevices.Add(new Devices(myDevName, currStatus));
                 }
 
             }
@@ -184,7 +184,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         {
             get
             {
-                List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+                List<DeviceGroups> RFDeviceGroups = new List<DeviceGroups>();
 
                 // The top-level list starts from the group named RootDeviceGroup. Groups below
                 // that are reached through each entry's DeviceSubGroups.
@@ -192,14 +192,14 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
                 if (myDeviceGroupList != null)
                 {
-                    foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                    foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroup in myDeviceGroupList)
                     {
                         // The group name is also its ID, so group names must be unique for entries
                         // to be told apart.
-                        RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                        RFDeviceGroups.Add(new DeviceGroups(myDeviceGroup.Name, myDeviceGroup.Description));
                     }
                 }
-                return RFDeviceGroup;
+                return RFDeviceGroups;
             }
         }
 
@@ -208,18 +208,18 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public List<DeviceGroups> GetRFDeviceGroups(DeviceManagerProxy btsrfDevices)
         {
-            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+            List<DeviceGroups> RFDeviceGroups = new List<DeviceGroups>();
 
             Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups("RootDeviceGroup");
 
             if (myDeviceGroupList != null)
             {
-                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroup in myDeviceGroupList)
                 {
-                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                    RFDeviceGroups.Add(new DeviceGroups(myDeviceGroup.Name, myDeviceGroup.Description));
                 }
             }
-            return RFDeviceGroup;
+            return RFDeviceGroups;
         }
 
         /// <summary>
@@ -228,36 +228,36 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public List<DeviceGroups> GetRFDeviceSubGroups(DeviceManagerProxy btsrfDevices)
         {
-            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+            List<DeviceGroups> RFDeviceGroups = new List<DeviceGroups>();
 
             Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups("RootDeviceGroup");
 
             if (myDeviceGroupList != null)
             {
-                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroup in myDeviceGroupList)
                 {
-                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                    RFDeviceGroups.Add(new DeviceGroups(myDeviceGroup.Name, myDeviceGroup.Description));
                 }
             }
-            return RFDeviceGroup;
+            return RFDeviceGroups;
         }
         /// <summary>
         /// Groups under the given group. DeviceGroups calls this on first access to its sub-groups.
         /// </summary>
         public List<DeviceGroups> GetRFDeviceSubGroups(string btsrfDevicesGrp)
         {
-            List<DeviceGroups> RFDeviceGroup = new List<DeviceGroups>();
+            List<DeviceGroups> RFDeviceGroups = new List<DeviceGroups>();
 
             Collection<Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition> myDeviceGroupList = rfDeviceProxy.GetAllSubDeviceGroups(btsrfDevicesGrp);
 
             if (myDeviceGroupList != null)
             {
-                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroups in myDeviceGroupList)
+                foreach (Microsoft.SensorServices.Rfid.Design.DeviceGroupDefinition myDeviceGroup in myDeviceGroupList)
                 {
-                    RFDeviceGroup.Add(new DeviceGroups(myDeviceGroups.Name, myDeviceGroups.Description));
+                    RFDeviceGroups.Add(new DeviceGroups(myDeviceGroup.Name, myDeviceGroup.Description));
                 }
             }
-            return RFDeviceGroup;
+            return RFDeviceGroups;
         }
         /// <summary>
         /// One entry per loaded provider. The dictionary key becomes the name and the provider's
@@ -267,35 +267,35 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         {
             get
             {
-                List<DeviceProviders> RFDeviceProvider = new List<DeviceProviders>();
+                List<DeviceProviders> RFDeviceProviders = new List<DeviceProviders>();
 
                 Dictionary<string, ProviderInformation> myProviderList = rfDeviceProviderProxy.ListLoadedProviders();
 
                 if (myProviderList != null)
                 {
-                    foreach (KeyValuePair<string, ProviderInformation> myProviders in myProviderList)
+                    foreach (KeyValuePair<string, ProviderInformation> myProvider in myProviderList)
                     {
-                        RFDeviceProvider.Add(new DeviceProviders(myProviders.Key,myProviders.Value.Description, myProviders.Value.Version,myProviders.Value.Id));
+                        RFDeviceProviders.Add(new DeviceProviders(myProvider.Key,myProvider.Value.Description, myProvider.Value.Version,myProvider.Value.Id));
                     }
                 }
-                return RFDeviceProvider;
+                return RFDeviceProviders;
             }
         }
 
         public List<DeviceProviders> GetRFDeviceProviders(ProviderManagerProxy btsrfDevices)
         {
-            List<DeviceProviders> RFDeviceProvider = new List<DeviceProviders>();
+            List<DeviceProviders> RFDeviceProviders = new List<DeviceProviders>();
 
             Dictionary<string, ProviderInformation> myProviderList = rfDeviceProviderProxy.ListLoadedProviders();
 
             if (myProviderList != null)
             {
-                foreach (KeyValuePair<string, ProviderInformation> myProviders in myProviderList)
+                foreach (KeyValuePair<string, ProviderInformation> myProvider in myProviderList)
                 {
-                    RFDeviceProvider.Add(new DeviceProviders(myProviders.Key, myProviders.Value.Description, myProviders.Value.Version, myProviders.Value.Id));
+                    RFDeviceProviders.Add(new DeviceProviders(myProvider.Key, myProvider.Value.Description, myProvider.Value.Version, myProvider.Value.Id));
                 }
             }
-            return RFDeviceProvider;
+            return RFDeviceProviders;
         }
     }
 }
