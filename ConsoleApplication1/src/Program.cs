@@ -15,8 +15,7 @@ namespace ConsoleApplication1
         {
             // Default constructor connects to the management database configured on this machine.
             BizTalkOperations objBTSOperations = new BizTalkOperations();
-            var vRecent = objBTSOperations.GetServiceInstances();
-            IEnumerator svcInstances = vRecent.GetEnumerator();
+            IEnumerator svcInstances = objBTSOperations.GetServiceInstances().GetEnumerator();
 
             List<Instance> instanceInfo = new List<Instance>();
 

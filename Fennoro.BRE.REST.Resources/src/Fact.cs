@@ -77,8 +77,7 @@ namespace Fennoro.BRE.REST.Resources
         {
             try
             {
-                Fact xmlFactItem = new Fact();
-                xmlFactItem = (Fact)baseObject;
+                Fact xmlFactItem = (Fact)baseObject;
               
                 // Load Xml           
                 XmlDocument factInstance = new XmlDocument();
