@@ -54,7 +54,7 @@ namespace Fennoro.BizTalk.RFID.REST.Test
                 this.Context.UpdateObject(device1);
                 // Batch sends every pending change in a single request, so one failing entity
                 // fails the whole save.
-                var response = this.Context.SaveChanges(System.Data.Services.Client.SaveChangesOptions.Batch);
+                this.Context.SaveChanges(System.Data.Services.Client.SaveChangesOptions.Batch);
             }
         }
 
@@ -67,14 +67,14 @@ namespace Fennoro.BizTalk.RFID.REST.Test
             {
                 process.Status = "Start";
                 this.Context.UpdateObject(process);
-                var response = this.Context.SaveChanges(System.Data.Services.Client.SaveChangesOptions.Batch);
+                this.Context.SaveChanges(System.Data.Services.Client.SaveChangesOptions.Batch);
             }
 
 
         }
 
         [TestMethod]
-        public void TestMethod1()
+        public void TestMethodDevice()
         {
             string device = "ML000HH01";
             string value = "Enable";
@@ -90,7 +90,7 @@ namespace Fennoro.BizTalk.RFID.REST.Test
 
             // UploadString posts an empty body to the operation, and a non-success status code
             // throws a WebException.
-            string response = webClient.UploadString(uri, string.Empty);
+            webClient.UploadString(uri, string.Empty);
 
 
             // This sends the same operation a second time, without the Content-Type header, so it
@@ -115,7 +115,7 @@ namespace Fennoro.BizTalk.RFID.REST.Test
 
 
             // The process operation is invoked twice, here and again through HttpWebRequest below.
-            string response = webClient.UploadString(uri, string.Empty);
+            webClient.UploadString(uri, string.Empty);
 
             var request = (HttpWebRequest)WebRequest.Create(uri);
             request.Method = "POST";
