@@ -15,7 +15,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
         private string description;
 
-        private string RFDeviceGroups;
+        private string rfDeviceGroupName;
 
         private static string host = "localhost";
         public DeviceManagerProxy rfMgmtDevProxy = new DeviceManagerProxy(host);
@@ -34,7 +34,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public DeviceGroups(string grpName, string grpDescription)
         {
-            this.RFDeviceGroups = grpName;
+            this.rfDeviceGroupName = grpName;
             this.id = grpName;
             this.name = grpName;
             this.description = grpDescription;
@@ -66,7 +66,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
                 if (null == this.deviceSubGroups)
                 {
-                    this.deviceSubGroups = BTSContext.Current.GetRFDeviceSubGroups(this.RFDeviceGroups);
+                    this.deviceSubGroups = BTSContext.Current.GetRFDeviceSubGroups(this.rfDeviceGroupName);
 
                 }
                 return this.deviceSubGroups.AsQueryable();
@@ -83,7 +83,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
                 if (null == this.subDevices)
                 {
-                    this.subDevices = BTSContext.Current.GetAllSubDevices(this.RFDeviceGroups);
+                    this.subDevices = BTSContext.Current.GetAllSubDevices(this.rfDeviceGroupName);
 
                 }
                 return this.subDevices.AsQueryable();

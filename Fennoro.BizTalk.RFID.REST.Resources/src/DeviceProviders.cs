@@ -17,7 +17,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
         private string version;
 
-        private string RFDeviceProviders;
+        private string rfDeviceProviderName;
         private static string host = "localhost";
         public ProviderManagerProxy rfMgmtProviderProxy = new ProviderManagerProxy(host);
 
@@ -30,7 +30,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public DeviceProviders(string strName, string strDescription, string Version, string Id)
         {
-            this.RFDeviceProviders = strName;
+            this.rfDeviceProviderName = strName;
             this.id = Id;
             this.name = strName;
             this.description = strDescription;

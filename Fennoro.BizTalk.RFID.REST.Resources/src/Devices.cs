@@ -15,7 +15,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
         private string status;
 
-        private string RFDevices;
+        private string rfDeviceName;
         private DeviceStatus deviceStatusUpd;
         private static string host = "localhost";
         /// <summary>
@@ -29,7 +29,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
         public Devices(string deviceName, string strStatus)
         {
-            this.RFDevices = deviceName;
+            this.rfDeviceName = deviceName;
             this.id = deviceName;
             this.name = deviceName;
             this.status = strStatus;

@@ -14,7 +14,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
 
         private string status;
 
-        private string Process;
+        private string rfProcessName;
 
         private static string host = "localhost";
         public ProcessManagerProxy rfMgmtProxy = new ProcessManagerProxy(host);
@@ -27,7 +27,7 @@ namespace Fennoro.BizTalk.RFID.REST.Resources
         /// </summary>
         public RFProcess(string rfProcess, string strStatus)
         {
-            this.Process = rfProcess;
+            this.rfProcessName = rfProcess;
             this.id = rfProcess;
             this.name = rfProcess;
             this.status = strStatus;
